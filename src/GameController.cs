@@ -121,6 +121,7 @@ public class GameController : MonoBehaviour {
         }
         var traversal = Motion.getTraversalFor(direction, Constants.columns, Constants.rows);
         var vector = Motion.getDirectionVector(direction);
+        int stepColumn = (int) vector.x, stepRow = (int) vector.y;
         var movedTiles = new HashSet<GameTileController>();
         for (int column = traversal.initialColumn; column != traversal.targetColumn; column += traversal.changeColumn) {
             for (int row = traversal.initialRow; row != traversal.targetRow; row += traversal.changeRow) {
@@ -130,13 +131,13 @@ public class GameController : MonoBehaviour {
                 }
                 int toColumn = column, toRow = row;
                 GameTileController next = null;
-                while (IsOnBoard(toColumn + (int) vector.x, toRow + (int) vector.y)) {
-                    next = tiles[toColumn + (int) vector.x, toRow + (int) vector.y];
+                while (IsOnBoard(toColumn + stepColumn, toRow + stepRow)) {
+                    next = tiles[toColumn + stepColumn, toRow + stepRow];
                     if (next != null) {
                         break;
                     }
-                    toColumn += (int) vector.x;
-                    toRow += (int) vector.y;
+                    toColumn += stepColumn;
+                    toRow += stepRow;
                 }
                 var merges = next != null && next.type == GameTileController.Type.Movable
                     && next.value == tile.value && next.mergeable && tile.mergeable;
