@@ -10,10 +10,11 @@ public class PanelHandlerScore : PanelHandler {
 
     private void Awake()
     {
-        // A second copy destroys its object, but Instance is still set to it below.
+        // A second copy destroys its object and leaves Instance on the first.
         if (Instance != null && Instance != this)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         Instance = this;
@@ -31,8 +32,7 @@ public class PanelHandlerScore : PanelHandler {
     public void ShowPanel() {
         FadeInPanels();
         var bestScore   = PlayerPrefs.GetInt("BestScore", 0);
-        // With no saved last score this shows 1, not 0.
-        var lastScore   = PlayerPrefs.GetInt("LastScore", 1);
+        var lastScore   = PlayerPrefs.GetInt("LastScore", 0);
 
         // FadeInPanels has already run above; this second call starts the fade from alpha 0 again.
         FadeInPanels();

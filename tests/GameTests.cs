@@ -201,9 +201,11 @@ public class GameTests {
         PlaceKeys(2, 16, 8, 16, 8);
         PlaceKeys(3, 8, 16, 8, 16);
         PlaceKeys(4, 4, 4, 16, 8);
+        var panel = PanelHandlerScore.Instance;
+        new GameObject("PanelScore").AddComponent<PanelHandlerScore>();
         Scene.Play("right");
         Assert.Equal((8, 100), (PlayerPrefs.GetInt("LastScore", 0), PlayerPrefs.GetInt("BestScore", 0)));
-        var panel = PanelHandlerScore.Instance;
+        Assert.Same(panel, PanelHandlerScore.Instance);
         Assert.True(panel.panelBase.activeSelf);
         Assert.Equal(("NEW GAME", "Best Score: 100", "Score: 8"), (panel.textNewGame.text, panel.textBestScore.text, panel.textLastScore.text));
     }
