@@ -108,7 +108,7 @@ public class GameTileController : MonoBehaviour {
                 textNumber.text = "" + value;
 
 
-                textNumber.color = new Color32((byte) 255, (byte) 232, (byte) 150, (byte) 255);
+                textNumber.color = new Color32(255, 232, 150, 255);
 
                 LevelIndicatorCircle.gameObject.SetActive(false);
                 tileBackground.color = Colors.colorDoorForLevel(forLevel);
@@ -124,7 +124,7 @@ public class GameTileController : MonoBehaviour {
                 textNumber.characterSize = GetCharsizeFor(value);
                 textNumber.text = "" + value;
 
-                textNumber.color = new Color32((byte)50, (byte) 30, (byte)30, (byte)255);
+                textNumber.color = new Color32(50, 30, 30, 255);
 
                 LevelIndicatorCircle.gameObject.SetActive(false);
                 // Movable values are taken as powers of two, so 8 gives step 3; the cast
