@@ -210,14 +210,14 @@ public class GameTileController : MonoBehaviour {
         textNumber.text = string.Empty;
         textWallLevelIndicator.text = string.Empty;
 
-        tileBackground.DOFade(0.0f, 0.25f);
-        tileBase.DOFade(0.0f, 0.25f);
-        LevelIndicatorCircle.DOFade(0.0f, 0.25f);
+        tileBackground.DOFade(0.0f, animDuration);
+        tileBase.DOFade(0.0f, animDuration);
+        LevelIndicatorCircle.DOFade(0.0f, animDuration);
         
         SetFrontalPosition();            
-        // A scale to the current size changes nothing visible; it only works as a 0.25 s timer
+        // A scale to the current size changes nothing visible; it only works as a timer
         // lasting as long as the fades.
-        gameObject.transform.DOScale(gameObject.transform.localScale, 0.25f)
+        gameObject.transform.DOScale(gameObject.transform.localScale, animDuration)
             .OnComplete(() => {
                 animType = AnimType.Nothing;
                 SetOriginalPosition();
